@@ -72,7 +72,9 @@ namespace MyTools
 		/// </summary>
 		/// <param name="p">Position auf einem Arbeitsdesktop</param>
 		public static Point ActiveDesktopPos2Screen(Point p)
-		{
+		{if (CntMonitors==2 && Order[0]!=0)
+				{int x=p.X-Screen.AllScreens[1].Bounds.Width;
+					return new Point(x,p.Y);}
 			return p;
 		}
 		

@@ -278,12 +278,12 @@ namespace MyTools
 						// Stops external DTD or entity references from being resolved while
 						// reading.
 						xregs.XmlResolver=null;
-						 // The encoding stays ISO-8859-1 unless the reader picks up one from the
-						 // declaration, so the file keeps its encoding.
-						 encoding=xregs.Encoding;
 						
 						while (xregs.Read())
 						{
+						       // The reader knows the encoding only once it has read the
+						       // declaration, so it is taken here and the file keeps it.
+						       encoding=xregs.Encoding;
 						       if (xregs.NodeType==XmlNodeType.Element && xregs.Name!=element
 						           && xregs.Name!="Datas")
 						       {Eintrag e=new Eintrag();
@@ -344,10 +344,10 @@ namespace MyTools
 					{
 						 xregs=new XmlTextReader(xmlfilename);
 						 xregs.XmlResolver=null;
-						 encoding=xregs.Encoding;
 						
 						while (xregs.Read())
 						{
+						       encoding=xregs.Encoding;
 						       if (xregs.NodeType==XmlNodeType.Element && xregs.Name!="Datas")
 						       {e1=new Eintrag();
 						        e1.element=xregs.Name;
