@@ -1,9 +1,9 @@
 #!/bin/sh
-# Builds MyTools, its stand-ins and the tests, then runs the tests under Mono on an
+# Builds MyTools, its stand-ins, the example and the tests, then runs the tests under Mono on an
 # Xvfb display with two monitors side by side. Exits non-zero when the build or a test fails.
 set -e
 cd "$(dirname "$0")"
-for p in stubs/System.Management/System.Management.csproj tests/MyTools.Tests/MyTools.Tests.csproj
+for p in stubs/System.Management/System.Management.csproj example/MyToolsExample.csproj tests/MyTools.Tests/MyTools.Tests.csproj
 do
 	dotnet build -nologo -v q "$p"
 done
