@@ -32,7 +32,9 @@ namespace MyTools
 
         private ulong MS()
         {
-            return (ulong)Environment.TickCount;
+            // Through uint, so the tick count goes on counting up after 24.9 days of uptime
+            // instead of turning into a huge value.
+            return (ulong)(uint)Environment.TickCount;
         }
 
         public void Start()
@@ -49,7 +51,8 @@ namespace MyTools
         {
             if (pause)
                 return false;
-            else if ((MS() - time) >= t)
+            // A start that AddMSEC or AddSEC has moved ahead of now has not timed out yet.
+            else if ((long)(MS() - time) >= 0 && (MS() - time) >= t)
                 return true;
             else
                 return false;
@@ -71,7 +74,8 @@ namespace MyTools
 
         public ulong GetMSEC()
         {
-            return MS() - time;
+            long ms = (long)(MS() - time);
+            return ms > 0 ? (ulong)ms : 0;
         }
 
         /// <summary>

@@ -28,6 +28,10 @@ namespace MyTools.Tests
 			Assert.True(t.TimeOutMSEC(0));
 			t.SubSEC(90061);
 			Assert.Equal("1 01:01:01", t.Duration());
+			t.Start();
+			t.AddMSEC(5000);
+			Assert.False(t.TimeOutMSEC(100));
+			Assert.Equal(0UL, t.GetMSEC());
 			t.Reset();
 			Assert.InRange((long)t.GetMSEC(), Environment.TickCount - 1000L, Environment.TickCount);
 		}
