@@ -37,6 +37,7 @@ namespace MyTools
 			ManagementObject disk = new ManagementObject("Win32_LogicalDisk.DeviceID=\"" + drive + ":\"");
 			ulong available = (ulong)disk.Properties["FreeSpace"].Value;
 			ulong size = (ulong)disk.Properties["Size"].Value;
+			disk.Dispose();
 			o_size = size;
 			// Used is derived. With Size 500 GB and FreeSpace 120 GB it is 380 GB.
 			o_used = size-available;
@@ -108,8 +109,8 @@ namespace MyTools
 				// Encoding.Default is the system ANSI code page, so text appended here must be
 				// read back with the same encoding.
 				StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.Default);
-				sw.WriteLine(buffer);
-				sw.Close();
+				try { sw.WriteLine(buffer); }
+				finally { sw.Close(); }
 			}
 			catch
 			{
@@ -126,8 +127,8 @@ namespace MyTools
 				// content.
 				if (System.IO.File.Exists(filename)) System.IO.File.Delete(filename);
 				StreamWriter fs = System.IO.File.CreateText(filename);
-				fs.Write(buffer);
-				fs.Close();
+				try { fs.Write(buffer); }
+				finally { fs.Close(); }
 			}
 			catch
 			{

@@ -32,7 +32,7 @@ namespace System.Management
 		}
 	}
 
-	public class ManagementBaseObject
+	public class ManagementBaseObject : System.ComponentModel.Component
 	{
 		readonly PropertyDataCollection properties = new PropertyDataCollection();
 
