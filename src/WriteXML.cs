@@ -227,9 +227,10 @@ namespace MyTools
                 public void Close()
 				{
 					if (elemente.Count==0) return;
+					XmlTextWriter xml=null;
 					try
 					{
-						XmlTextWriter xml=new XmlTextWriter(xmlfilename,encoding);
+						xml=new XmlTextWriter(xmlfilename,encoding);
 						xml.Formatting=Formatting.Indented;
 						xml.WriteStartDocument();
 						string s=DateTime.Now.ToLongDateString()+"  " +DateTime.Now.ToLongTimeString()+"  "
@@ -259,7 +260,10 @@ namespace MyTools
 						xml.Close();
 					}
                     catch(Exception ex)
-					{string s=ex.Message;}
+					{string s=ex.Message;
+					 // The file is closed on a failed write too, and an error in closing is
+					 // swallowed like the first.
+					 try {if (xml!=null) xml.Close();} catch {}}
 				}
 
                 #region Static
@@ -272,9 +276,10 @@ namespace MyTools
 				{
                     System.Text.Encoding encoding=System.Text.Encoding.GetEncoding("ISO-8859-1");
 				 List<Eintrag>EL=new List<Eintrag>();	
+				 XmlTextReader xregs=null;
 				 try
 					{
-						XmlTextReader xregs=new XmlTextReader(xmlfilename);
+						xregs=new XmlTextReader(xmlfilename);
 						// Stops external DTD or entity references from being resolved while
 						// reading.
 						xregs.XmlResolver=null;
@@ -301,11 +306,12 @@ namespace MyTools
 						xregs.Close();
 					}
 					catch
-					{return;}
+					{if (xregs!=null) xregs.Close(); return;}
 				
+				XmlTextWriter xml=null;
 				try
 					{
-                            XmlTextWriter xml=new XmlTextWriter(xmlfilename,encoding);
+                            xml=new XmlTextWriter(xmlfilename,encoding);
 						    xml.Formatting=Formatting.Indented;
 						    xml.WriteStartDocument();
                              string s="  "+DateTime.Now.ToLongDateString()+"  " +DateTime.Now.ToLongTimeString()+"  "
@@ -327,7 +333,7 @@ namespace MyTools
 						xml.Flush();
 						xml.Close();
 					}
-					catch {}
+					catch {try {if (xml!=null) xml.Close();} catch {}}
 				}
 					
 				/// <summary>
@@ -338,7 +344,7 @@ namespace MyTools
 				{
 					System.Text.Encoding encoding=System.Text.Encoding.GetEncoding("ISO-8859-1");
 					List<Eintrag>EL=new List<Eintrag>();
-				XmlTextReader xregs;
+				XmlTextReader xregs=null;
 				Eintrag e1;	
 					try
 					{
@@ -360,14 +366,15 @@ namespace MyTools
 						xregs.Close();
 					}
 					catch
-					{return;}
+					{if (xregs!=null) xregs.Close(); return;}
 					Eintrag e=new Eintrag();
 					     e.element=element;e.tvalue=tvalue;
 					     EL.Add(e);
 					
+				XmlTextWriter xml=null;
 				try
 					{
-						XmlTextWriter xml=new XmlTextWriter(xmlfilename,encoding);
+						xml=new XmlTextWriter(xmlfilename,encoding);
 						xml.Formatting=Formatting.Indented;
 						xml.WriteStartDocument();
 						string s="  "+DateTime.Now.ToLongDateString()+"  " +DateTime.Now.ToLongTimeString()+"  "
@@ -389,7 +396,7 @@ namespace MyTools
 						xml.Close();
 					}
 					            
-					catch {}
+					catch {try {if (xml!=null) xml.Close();} catch {}}
 				}	
 					
 				
