@@ -49,10 +49,11 @@ namespace MyTools
         /// </summary>
         public bool TimeOutMSEC(ulong t)
         {
+            // A start that AddMSEC or AddSEC has moved ahead of now has not timed out yet.
+            long ms = (long)(MS() - time);
             if (pause)
                 return false;
-            // A start that AddMSEC or AddSEC has moved ahead of now has not timed out yet.
-            else if ((long)(MS() - time) >= 0 && (MS() - time) >= t)
+            else if (ms >= 0 && (ulong)ms >= t)
                 return true;
             else
                 return false;
