@@ -223,9 +223,8 @@ namespace MyTools
 				sr.Close();
 				buffer=buf.ToArray();
 			}
-			catch (Exception e)
+			catch
 			{
-				string s = e.Message;
 				buffer = null;
 				return false;
 			}

@@ -13,7 +13,7 @@ namespace MyTools
 		}
 		public static Size PrimayScreenSize()
 		{Rectangle r=Screen.PrimaryScreen.WorkingArea;
-			return new Size(r.Width,Screen.PrimaryScreen.WorkingArea.Height);
+			return new Size(r.Width,r.Height);
 		}
 		
 		
@@ -37,7 +37,7 @@ namespace MyTools
 		/// </summary>
 		public static Size SizeMonitor(int nr)
 		{Rectangle r=Screen.AllScreens[nr].Bounds;
-			return new Size(r.Width,Screen.AllScreens[nr].Bounds.Height);
+			return new Size(r.Width,r.Height);
 		}
 		
 		public static int CntMonitors

@@ -75,9 +75,8 @@ namespace MyTools
 				}
 				return true;
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				string err = e.Message;
 				return false;
 			}
 		}
@@ -149,7 +148,7 @@ namespace MyTools
 			{
 				// Expects "width,height", for example "800,600". Empty or missing text keeps the
 				// fallback, but malformed text throws.
-				string[] lines=(st).Split(',');
+				string[] lines=st.Split(',');
 				ret = new Size(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));							
 			}
 			return ret;
@@ -157,11 +156,11 @@ namespace MyTools
 
 		public System.Drawing.Size ReadSize(string element)
 		{
-			System.Drawing.Size ret = new Size(0,0);;
+			System.Drawing.Size ret = new Size(0,0);
 			string st = this.ReadString(element);
 			if (st!=null)
 			{
-				string[] lines=(st).Split(',');
+				string[] lines=st.Split(',');
 				ret = new Size(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));							
 			}
 			return ret;
@@ -175,7 +174,7 @@ namespace MyTools
 			Size[] foos = new Size[strings.Length];
 			for (int i = 0; i < strings.Length; i++)
 			{
-				string[] lines=(strings[i]).Split(',');
+				string[] lines=strings[i].Split(',');
 				foos[i] = new Size(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));
 			}
 			return foos;
@@ -188,9 +187,7 @@ namespace MyTools
 		public System.Drawing.Color ReadColor(string element)
 		{
 			int argb = this.ReadInt(element, 0);
-			System.Drawing.Color c=new System.Drawing.Color();
-			c = System.Drawing.Color.FromArgb(argb);
-			return c;
+			return System.Drawing.Color.FromArgb(argb);
 		}
 
 		public System.Drawing.Point ReadPoint(string element)
@@ -199,7 +196,7 @@ namespace MyTools
 			string st = this.ReadString(element);
 			if (st!=null)
 			{
-				string[] lines=(st).Split(',');
+				string[] lines=st.Split(',');
 				ret = new Point(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));							
 			}
 			return ret;
@@ -211,7 +208,7 @@ namespace MyTools
 			string st = this.ReadString(element);
 			if (st!=null)
 			{
-				string[] lines=(st).Split(',');
+				string[] lines=st.Split(',');
 				ret = new Point(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));							
 			}
 			return ret;
@@ -225,7 +222,7 @@ namespace MyTools
 			Point[] foos = new Point[strings.Length];
 			for (int i = 0; i < strings.Length; i++)
 			{
-				string[] lines=(strings[i]).Split(',');
+				string[] lines=strings[i].Split(',');
 				foos[i] = new Point(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));
 			}
 			return foos;
@@ -237,7 +234,7 @@ namespace MyTools
 			string st = this.ReadString(element);
 			if (st!=null)
 			{
-				string[] lines=(st).Split(',');
+				string[] lines=st.Split(',');
 				// Expects "x,y,width,height", for example "10,20,300,200".
 				ret = new Rectangle(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]), Convert.ToInt32(lines[2]), Convert.ToInt32(lines[3]));							
 			}
@@ -250,7 +247,7 @@ namespace MyTools
 			string st = this.ReadString(element);
 			if (st!=null)
 			{
-				string[] lines=(st).Split(',');
+				string[] lines=st.Split(',');
 				ret = new Rectangle(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]), Convert.ToInt32(lines[2]), Convert.ToInt32(lines[3]));							
 			}
 			return ret;
@@ -264,7 +261,7 @@ namespace MyTools
 			Rectangle[] foos = new Rectangle[strings.Length];
 			for (int i = 0; i < strings.Length; i++)
 			{
-				string[] lines=(strings[i]).Split(',');
+				string[] lines=strings[i].Split(',');
 				foos[i] = new Rectangle(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]), Convert.ToInt32(lines[2]), Convert.ToInt32(lines[3]));
 			}
 			return foos;

@@ -1,5 +1,4 @@
 using System;
-using System.Xml.Serialization;
 
 namespace MyTools
 {
@@ -68,8 +67,7 @@ namespace MyTools
 
         public float GetSEC()
         {
-            float t = ((float)GetMSEC() / 1000.0f);
-            return t;
+            return GetMSEC() / 1000.0f;
         }
 
 

@@ -84,7 +84,7 @@ namespace MyTools
                 
                 public void Write(string element,Rectangle r)
                 {string datum=r.X.ToString()+"," +r.Y.ToString()+"," 
-                             +(r.Width).ToString()+"," +(r.Height).ToString();
+                             +r.Width.ToString()+"," +r.Height.ToString();
                     Write(element,datum); }
 
                 public void Write(string element,string[] inhalt)
@@ -179,12 +179,8 @@ namespace MyTools
                 public void Write(string element,float[] inhalt) 
                     {
                     if (inhalt==null) return;
-					// Each float is widened to double and cast back, so the written text is the
-					// same as float.ToString.
-					foreach(double d in inhalt)
-                                         {float c=(float)d;
+					foreach(float c in inhalt)
 							Write(element,c.ToString(),"");
-						}
 				}
 
                 
@@ -259,9 +255,8 @@ namespace MyTools
 						xml.Flush();
 						xml.Close();
 					}
-                    catch(Exception ex)
-					{string s=ex.Message;
-					 // The file is closed on a failed write too, and an error in closing is
+                    catch
+					{// The file is closed on a failed write too, and an error in closing is
 					 // swallowed like the first.
 					 try {if (xml!=null) xml.Close();} catch {}}
 				}
@@ -428,10 +423,8 @@ namespace MyTools
 
                public static void AddElement(string xmlfilename,string element,float[] wert)	
 				{
-					foreach(double d in wert)
-						{float f=(float)d;
+					foreach(float f in wert)
 							AddElement(xmlfilename,element,f.ToString());
-						}
 				}			
 				
                          
@@ -442,10 +435,8 @@ namespace MyTools
 
                public static void AddElement(string xmlfilename,string element,double[] wert)	
 				{
-					foreach(double d in wert)
-						{double f=(double)d;
+					foreach(double f in wert)
 							AddElement(xmlfilename,element,f.ToString());
-						}
 				}					
 					
               					
