@@ -17,19 +17,19 @@ namespace MyTools
         }
         public static Int64 SecDiff(TimeSpan t1, TimeSpan t2)
         {
-            // There are 10,000,000 ticks per second. Integer division truncates toward zero, so
-            // -1.5 s gives -1. The result is negative when t2 lies before t1.
-            return Convert.ToInt64(((t2.Ticks - t1.Ticks) / 10000000));
+            // Integer division truncates toward zero, so -1.5 s gives -1. The result is negative
+            // when t2 lies before t1.
+            return (t2.Ticks - t1.Ticks) / TimeSpan.TicksPerSecond;
         }
         public static Int64 MinDiff(TimeSpan t1, TimeSpan t2)
         {
-            // There are 600,000,000 ticks per minute, and the result is truncated like SecDiff.
-            return Convert.ToInt64(((t2.Ticks - t1.Ticks) / (600000000)));
+            // Truncated like SecDiff.
+            return (t2.Ticks - t1.Ticks) / TimeSpan.TicksPerMinute;
         }
         public static Int64 HourDiff(TimeSpan t1, TimeSpan t2)
         {
-            // There are 36,000,000,000 ticks per hour, and the result is truncated like SecDiff.
-            return Convert.ToInt64(((t2.Ticks - t1.Ticks) / 36000000000));
+            // Truncated like SecDiff.
+            return (t2.Ticks - t1.Ticks) / TimeSpan.TicksPerHour;
         }
 
         /// <summary>
@@ -38,8 +38,7 @@ namespace MyTools
         public static DateTime DT(TimeSpan zeit, DateTime date)
         {
             DateTime Date = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0);
-            DateTime T = Date.AddTicks(zeit.Ticks);
-            return T;
+            return Date.AddTicks(zeit.Ticks);
         }
 
 
@@ -65,17 +64,14 @@ namespace MyTools
         public static DateTime DateTimeAddSEC(DateTime source, Int64 sec)
         {
             // A negative sec moves source backwards.
-            long t = 10000000 * sec;
-            return source.AddTicks(t);
+            return source.AddTicks(TimeSpan.TicksPerSecond * sec);
         }
 
         public static void GetSpanAndTime(DateTime source, out TimeSpan zeit, out DateTime date)
         {
             // Splits source into its midnight and its time of day. DT(zeit, date) rebuilds source.
             date = new DateTime(source.Year, source.Month, source.Day, 0, 0, 0);
-            long DT = source.Ticks;
-            long D = date.Ticks;
-            zeit = new TimeSpan(DT - D);
+            zeit = new TimeSpan(source.Ticks - date.Ticks);
 
         }
 
@@ -92,7 +88,6 @@ namespace MyTools
         public static string HM_ToString(TimeSpan t1, TimeSpan t2)
         {
             // Seconds are cut off, not rounded, so 3599 s gives "00:59".
-            Int64 S = SecDiff(t1, t2) % 60;
             Int64 M = MinDiff(t1, t2) % 60;
             Int64 H = HourDiff(t1, t2);
             string s = H.ToString("D2") + ":" + M.ToString("D2");
@@ -102,7 +97,6 @@ namespace MyTools
         #endregion
         public static string HM_ToString(Int64 sec)
         {
-            Int64 S = sec % 60;
             Int64 M = (sec / 60) % 60;
             // Hours are not wrapped at 24, so 90000 s gives "25:00".
             Int64 H = sec / 3600;
