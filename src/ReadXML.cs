@@ -171,13 +171,13 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return null;
 			if (strings.Length==0) return null;
-			Size[] foos = new Size[strings.Length];
+			Size[] werte = new Size[strings.Length];
 			for (int i = 0; i < strings.Length; i++)
 			{
 				string[] lines=strings[i].Split(',');
-				foos[i] = new Size(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));
+				werte[i] = new Size(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));
 			}
-			return foos;
+			return werte;
 		}
 
 		/// <summary>
@@ -219,13 +219,13 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return null;
 			if (strings.Length==0) return null;
-			Point[] foos = new Point[strings.Length];
+			Point[] werte = new Point[strings.Length];
 			for (int i = 0; i < strings.Length; i++)
 			{
 				string[] lines=strings[i].Split(',');
-				foos[i] = new Point(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));
+				werte[i] = new Point(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]));
 			}
-			return foos;
+			return werte;
 		}
 
 		public System.Drawing.Rectangle ReadRectangle(string element)
@@ -258,13 +258,13 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return null;
 			if (strings.Length==0) return null;
-			Rectangle[] foos = new Rectangle[strings.Length];
+			Rectangle[] werte = new Rectangle[strings.Length];
 			for (int i = 0; i < strings.Length; i++)
 			{
 				string[] lines=strings[i].Split(',');
-				foos[i] = new Rectangle(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]), Convert.ToInt32(lines[2]), Convert.ToInt32(lines[3]));
+				werte[i] = new Rectangle(Convert.ToInt32(lines[0]), Convert.ToInt32(lines[1]), Convert.ToInt32(lines[2]), Convert.ToInt32(lines[3]));
 			}
-			return foos;
+			return werte;
 		}
 
 		public string ReadString(string element, string ersatz)
@@ -343,9 +343,9 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return ersatz;
 			if (strings.Length==0) return ersatz;
-			bool[] foos = new bool[strings.Length];
-			for (int i = 0; i < strings.Length; i++) foos[i] = Convert.ToBoolean(strings[i]);
-			return foos;
+			bool[] werte = new bool[strings.Length];
+			for (int i = 0; i < strings.Length; i++) werte[i] = Convert.ToBoolean(strings[i]);
+			return werte;
 		}
 
 		// int Array
@@ -354,9 +354,9 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return ersatz;
 			if (strings.Length==0) return ersatz;
-			int[] foos = new int[strings.Length];
-			for (int i = 0; i < strings.Length; i++) foos[i] = Convert.ToInt32(strings[i]);
-			return foos;
+			int[] werte = new int[strings.Length];
+			for (int i = 0; i < strings.Length; i++) werte[i] = Convert.ToInt32(strings[i]);
+			return werte;
 		}
 
 		public System.Drawing.Font ReadFont(string element)
@@ -368,20 +368,20 @@ namespace MyTools
 			// The fallback is a single space, which matches no style keyword and so gives Regular.
 			string styles = this.ReadString("FONTSTYLE_"+element, " ");
 			styles = styles.ToLower();
-			System.Drawing.FontStyle fonstyles = System.Drawing.FontStyle.Regular;
+			System.Drawing.FontStyle fontstyles = System.Drawing.FontStyle.Regular;
 			// Keywords are matched as substrings in any order, so "Bold, Underline" sets both.
 			int idx = styles.IndexOf("bold",0);
-			if (idx!=-1) fonstyles|=System.Drawing.FontStyle.Bold;
+			if (idx!=-1) fontstyles|=System.Drawing.FontStyle.Bold;
 			idx = styles.IndexOf("italic",0);
-			if (idx!=-1) fonstyles|=System.Drawing.FontStyle.Italic;
+			if (idx!=-1) fontstyles|=System.Drawing.FontStyle.Italic;
 			idx = styles.IndexOf("regular",0);
 			// Regular is zero, so OR-ing it changes nothing.
-			if (idx!=-1) fonstyles|=System.Drawing.FontStyle.Regular;
+			if (idx!=-1) fontstyles|=System.Drawing.FontStyle.Regular;
 			idx = styles.IndexOf("strikeout",0);
-			if (idx!=-1) fonstyles|=System.Drawing.FontStyle.Strikeout;
+			if (idx!=-1) fontstyles|=System.Drawing.FontStyle.Strikeout;
 			idx = styles.IndexOf("underline",0);
-			if (idx!=-1) fonstyles|=System.Drawing.FontStyle.Underline;
-			System.Drawing.Font f= new Font(name, size, fonstyles);
+			if (idx!=-1) fontstyles|=System.Drawing.FontStyle.Underline;
+			System.Drawing.Font f= new Font(name, size, fontstyles);
 			return f;
 		}
 
@@ -390,9 +390,9 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return ersatz;
 			if (strings.Length==0) return ersatz;
-			long[] foos = new long[strings.Length];
-			for (int i = 0; i < strings.Length; i++) foos[i] = Convert.ToInt64(strings[i]);
-			return foos;
+			long[] werte = new long[strings.Length];
+			for (int i = 0; i < strings.Length; i++) werte[i] = Convert.ToInt64(strings[i]);
+			return werte;
 		}
 
 		public float[] ReadFloats(string element, float[] ersatz)
@@ -400,20 +400,20 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return ersatz;
 			if (strings.Length==0) return ersatz;
-			float[] foos = new float[strings.Length];
+			float[] werte = new float[strings.Length];
 			for (int i = 0; i < strings.Length; i++)
 			{
 				// Each unparsable entry becomes 0 and the rest of the list is still read.
-				foos[i] = 0;
+				werte[i] = 0;
 				try
 				{
-					foos[i] = (float) Convert.ToDouble(strings[i]);
+					werte[i] = (float) Convert.ToDouble(strings[i]);
 				}
 				catch
 				{
 				}
 			}
-			return foos;
+			return werte;
 		}
 
 		public string[] ReadStrings(string element)
@@ -429,9 +429,9 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return null;
 			if (strings.Length==0) return null;
-			int[] foos = new int[strings.Length];
-			for (int i = 0; i < strings.Length; i++) foos[i] = Convert.ToInt32(strings[i]);
-			return foos;
+			int[] werte = new int[strings.Length];
+			for (int i = 0; i < strings.Length; i++) werte[i] = Convert.ToInt32(strings[i]);
+			return werte;
 		}
 
 		public long[] ReadLongs(string element)
@@ -439,10 +439,10 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return null;
 			if (strings.Length==0) return null;
-			long[] foos = new long[strings.Length];
+			long[] werte = new long[strings.Length];
 			for (int i = 0; i < strings.Length; i++)
-				foos[i] = Convert.ToInt64(strings[i]);
-			return foos;
+				werte[i] = Convert.ToInt64(strings[i]);
+			return werte;
 		}
 
 		public float[] ReadFloats(string element)
@@ -450,19 +450,19 @@ namespace MyTools
 			string[] strings = ReadsAll(element);
 			if (strings==null) return null;
 			if (strings.Length==0) return null;
-			float[] foos = new float[strings.Length];
+			float[] werte = new float[strings.Length];
 			for (int i = 0; i < strings.Length; i++)
 			{
-				foos[i] = 0;
+				werte[i] = 0;
 				try
 				{
-					foos[i] = (float) Convert.ToDouble(strings[i]);					
+					werte[i] = (float) Convert.ToDouble(strings[i]);					
 				}
 				catch
 				{
 				}
 			}
-			return foos;
+			return werte;
 		}
 	}
 }
